@@ -9,6 +9,12 @@ public class PlayTests : Game {
 		return play.playScript;
 	}
 
+	static play Started(int level) {
+		play p = Level(level);
+		Do("send play start_level", "wait 0.1");
+		return p;
+	}
+
 	static float Y(string screen) => GameObject.Find(screen).transform.localPosition.y;
 
 	static Vector3 Gas => GameObject.Find("ControllerButtons").transform.Find("Gas").localScale;
@@ -53,8 +59,7 @@ public class PlayTests : Game {
 
 	[Fact]
 	public void StartLevelReleasesTheVehicleAndSetsTheTimer() {
-		play p = Level(1);
-		Do("send play start_level", "wait 0.04");
+		play p = Started(1);
 		Assert.Equal(15, Y("level_task_screen"));
 		Assert.False(p.hilux.GetComponent<Rigidbody>().isKinematic);
 		Assert.True(p.hilux.GetComponent<RCC_CarControllerV3>().enabled);
@@ -66,8 +71,7 @@ public class PlayTests : Game {
 
 	[Fact]
 	public void LevelThreeShowsTheFoodBagsInstead() {
-		play p = Level(3);
-		Do("send play start_level", "wait 0.04");
+		play p = Started(3);
 		Assert.True(GameObject.Find("EmptyFoodBags").transform.Find("All").gameObject.activeSelf);
 		Assert.True(p.tractor.GetComponent<Rigidbody>().isKinematic);
 		Assert.Equal(170, Timer.count);
@@ -76,8 +80,7 @@ public class PlayTests : Game {
 	[Fact]
 	public void ArrivalCompletesTheLevel() {
 		Do("pref Level 1");
-		play p = Level(1);
-		Do("send play start_level", "wait 0.1");
+		play p = Started(1);
 		p.hilux.transform.position = p.finishPoint.transform.position;
 		Do("wait 1.3");
 		Assert.Equal(0, Y("level_complete_screen"));
@@ -108,8 +111,7 @@ public class PlayTests : Game {
 
 	[Fact]
 	public void TimeOutEndsTheLevel() {
-		Level(1);
-		Do("send play start_level", "wait 0.02");
+		Started(1);
 		Timer.count = 2;
 		Do("wait 2.02");
 		Assert.Equal(0, Timer.count);
@@ -121,8 +123,7 @@ public class PlayTests : Game {
 
 	[Fact]
 	public void TimerStandsStillWhileTimeIsFrozen() {
-		Level(1);
-		Do("send play start_level", "wait 0.02");
+		Started(1);
 		Time.timeScale = 0;
 		Do("wait 3");
 		Assert.Equal(120, Timer.count);
@@ -147,8 +148,7 @@ public class PlayTests : Game {
 
 	[Fact]
 	public void ResumeBringsTheLevelBack() {
-		play p = Level(1);
-		Do("send play start_level", "wait 0.1");
+		play p = Started(1);
 		GameObject.Find("pause_screen").transform.localPosition = Vector3.zero;
 		p.HideControlles();
 		p.hilux.GetComponent<Rigidbody>().isKinematic = true;
