@@ -11,7 +11,7 @@ public class CameraShake : MonoBehaviour {
 	void Start () {
 		iTween.RotateTo(gameObject, iTween.Hash
 		          (
-			"x",gameObject.transform.localRotation.x+5,
+			"x",gameObject.transform.localEulerAngles.x+5,
 			"time",0.2f,
 			"delay",0f,
                            "easetype",iTween.EaseType.linear,
@@ -29,7 +29,7 @@ public class CameraShake : MonoBehaviour {
 	void ShakeIt(){
 		iTween.RotateTo(gameObject, iTween.Hash
 		                (
-			"x",gameObject.transform.localRotation.x-5,
+			"x",gameObject.transform.localEulerAngles.x-5,
 			"time",0.2f,
 			"delay",0f,
 			"easetype",iTween.EaseType.linear

@@ -104,7 +104,7 @@ public class CarSelection : MonoBehaviour {
 				giveReward();
 				TsAdsManager.ShowUnityAd();
 				adimage.SetActive(false);
-				
+				www.Dispose();
 				yield break;}else{
 					adNotReady();
 				}
@@ -117,7 +117,7 @@ public class CarSelection : MonoBehaviour {
 			print ("no connection");
 			adNotReady();
 		}
-		
+		www.Dispose();
 	}
 	void giveReward(){
 		adimage.SetActive(false);

@@ -200,7 +200,7 @@ public class CameraShakeTests : Game {
 	public void ShakeTiltsAndTiltsBack() {
 		GameObject cam = new GameObject("cam");
 		Do("add cam CameraShake", "wait 0.6");
-		// ShakeIt reads the rotation's x after the first tilt to 5 degrees.
-		Near(Quaternion.Euler(5, 0, 0).x - 5, cam.transform.localEulerAngles.x);
+		// ShakeIt reads x after the tilt to 5 degrees, so it ends at the starting tilt.
+		Near(0, cam.transform.localEulerAngles.x);
 	}
 }

@@ -164,7 +164,7 @@ namespace UnityEngine {
 
 	// A real HTTP GET, made in the constructor, since the frames here are simulated and must not race
 	// real time. HttpClient.DefaultProxy (http_proxy) decides where it goes. Any answer's body counts.
-	public class WWW : CustomYieldInstruction {
+	public class WWW : CustomYieldInstruction, IDisposable {
 		public bool isDone { get; }
 		public int bytesDownloaded { get; }
 		public override bool keepWaiting => !isDone;
@@ -179,6 +179,9 @@ namespace UnityEngine {
 			}
 			isDone = true;
 		}
+
+		// The download is read whole in the constructor, so nothing is left to release.
+		public void Dispose() { }
 	}
 
 	public class Rigidbody : Component {
