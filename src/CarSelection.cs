@@ -121,8 +121,7 @@ public class CarSelection : MonoBehaviour {
 	}
 	void giveReward(){
 		adimage.SetActive(false);
-		int a =PlayerPrefs.GetInt("CarLock")+1;
-		PlayerPrefs.SetInt("CarLock",a);
+		PlayerPrefs.SetInt("CarLock",PlayerPrefs.GetInt("CarLock")+1);
 		unlockBtn.SetActive(false);
 		playBtn.SetActive(true);
 		
