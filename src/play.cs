@@ -56,7 +56,6 @@ public class play : MonoBehaviour {
 
 		HideControlles ();
 
-		Vector3 showTaskScreen = new Vector3 (759, 200, 713.9f);
 
 		int current_level = PlayerPrefs.GetInt ("levelConditions");
 		// levelConditions holds the 1-based level number, so it must be 1 to 10 here. A value of 0
