@@ -517,14 +517,14 @@ public class play : MonoBehaviour {
 			} else {
 				iTween.MoveTo (GameObject.Find ("level_complete_screen"), iTween.Hash ("y", 0, "time", 0.5, "delay", 0.5, "islocal", true, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "chartAdd", "oncompletetarget", this.gameObject));
 			}
-			int current_level_d = PlayerPrefs.GetInt ("Level");
+			int unlocked_level = PlayerPrefs.GetInt ("Level");
 			// A new level unlocks only when the player finishes the highest level unlocked so far.
 			// Replaying an earlier level changes nothing. The unlock stops at 10. For example,
 			// Level 3 with levelConditions 3 becomes 4.
-			if (current_level_d == PlayerPrefs.GetInt ("levelConditions")) {
-				if (current_level_d < 10) {
-					current_level_d++;
-					PlayerPrefs.SetInt ("Level", current_level_d);
+			if (unlocked_level == PlayerPrefs.GetInt ("levelConditions")) {
+				if (unlocked_level < 10) {
+					unlocked_level++;
+					PlayerPrefs.SetInt ("Level", unlocked_level);
 
 					print ("level updated to " + PlayerPrefs.GetInt ("Level"));
 				}
